@@ -577,6 +577,8 @@ public class BurgurMakingPanel : BasePanel
     }
     void callEating()
     {
+        Singleton<GameManager>.Instance.burgurObject = itemsParent;
+        GameNavigationController.Instance.PushPanel(GameNavigationController.GameState.AddOnPanel);
     }
     /// <summary>
     /// Leaves only bun items 0, 3, 6 and 9 tappable and disables every other ingredient.
@@ -670,7 +672,8 @@ public class BurgurMakingPanel : BasePanel
     }
     public void OnclickMoreGames()
     {
-
+        Singleton<SoundManager>.Instance.PlayButtonSound();
+        Singleton<GameManager>.Instance.ShowMoreApps();
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Daily-bonus wheel that turns to the prize stored under "DBIndex".
+/// Daily-bonus wheel that turns to the prize stored under "DailyBonusIndex".
 /// </summary>
 public class CongratulationPopUp : BasePanel
 {
@@ -10,7 +10,7 @@ public class CongratulationPopUp : BasePanel
     public UILabel itemTag;
     public int numberOfItems;
     public string[] itemNames;
-    private string Daily_Bonus_Index = "DBIndex";
+    private string Daily_Bonus_Index = "DailyBonusIndex";
     // Use this for initialization
     void Start()
     {

@@ -42,19 +42,19 @@ public class DailyBonusPopup : BasePanel
         }
         // These rewards come from dictionaries outside the burger categories, so all of those must
         // be filled before this runs.
-        if (Singleton<GameManager>.Instance.hairDictionary["7"].isLocked == false)
+        if (Singleton<GameManager>.Instance.hairDictionary["3"].isLocked == false)
         {
             tick[5].SetActive(true);
         }
-        if (Singleton<GameManager>.Instance.fullDressDictionary["7"].isLocked == false)
+        if (Singleton<GameManager>.Instance.fullDressDictionary["3"].isLocked == false)
         {
             tick[6].SetActive(true);
         }
-        if (Singleton<GameManager>.Instance.capsDictionary["7"].isLocked == false)
+        if (Singleton<GameManager>.Instance.capsDictionary["3"].isLocked == false)
         {
             tick[7].SetActive(true);
         }
-        if (Singleton<GameManager>.Instance.scarfDictionary["6"].isLocked == false)
+        if (Singleton<GameManager>.Instance.scarfDictionary["3"].isLocked == false)
         {
             tick[8].SetActive(true);
         }

@@ -97,7 +97,7 @@ public class DailyBonusZalvoVo : MonoBehaviour {
     }
 
     void PushCongratsPopup() {
-        GameNavigationController.Instance.PushPanel(GameNavigationController.GameState.Congratulations);
+        GameNavigationController.Instance.PushPanel(GameNavigationController.GameState.DailyBonusCongratulations);
     }
 
     void UnlockDailyBonusItems() {

@@ -78,7 +78,6 @@ public class OrderServe : MonoBehaviour
                         servingPanel.CheckWinCondition(true);
                     }
 
-                    servingPanel.OnOrderServe();
                 EmitShineParticles.Instance.EmitTheParticles();
                 Debug.LogError("Correct meal");
             }
@@ -106,7 +105,6 @@ public class OrderServe : MonoBehaviour
                     servingPanel.CheckWinCondition(true);
                 }
 
-                servingPanel.OnOrderServe();
                 EmitShineParticles.Instance.EmitTheParticles();
                 Debug.LogError("Correct meal");
             }
