@@ -107,6 +107,7 @@ public class JobTests : Play
         Tap("OnClickDailyBonusBtn");
         Assert.True(Find("Tick0").activeSelf);
         Assert.False(Find("Tick1").activeSelf);
+        Assert.True(Find("Tick7").activeSelf);
         Tap("OnCloseButtonClicked");
         Assert.Equal("MainMenuPanel", Top);
     }

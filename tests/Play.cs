@@ -79,15 +79,13 @@ public abstract class Play : IDisposable
         return Find("Burger").transform.Cast<Transform>().Select(t => (int)t.localPosition.y).ToArray();
     }
 
-    /// <summary>A burger built, topped as given, and on to the eating screen.</summary>
-    protected static void Eating(params string[] toppings)
+    /// <summary>A burger built and on to the eating screen.</summary>
+    protected static void Eating()
     {
         Kitchen();
         Stack("Patty1", "1.0");
         Tap("OnNextButtonClicked");
         Tap("callEating");
-        foreach (string topping in toppings)
-            Tap(topping);
         Tap("OnNextButtonClicked");
         Wait(0.2f);
     }
