@@ -16,18 +16,12 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-        public readonly int width, height;
-        public AdSize(int width, int height) { this.width = width; this.height = height; }
+        public static readonly AdSize Banner = new AdSize();
     }
 
     public enum AdPosition { Top, Bottom }
 
-    public class Reward : EventArgs
-    {
-        public string Type;
-        public double Amount;
-    }
+    public class Reward : EventArgs { }
 
     public class CustomNativeTemplateAd { }
 
@@ -96,7 +90,7 @@ namespace GoogleMobileAds.Api
                 return;
             loaded = false;
             Debug.Log("AdMob: rewarded video " + adUnitId + " watched");
-            OnAdRewarded?.Invoke(this, new Reward { Type = "unlock", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -66,24 +66,17 @@ public class UIPanel : UIRect
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement;
     public float cellWidth = 200;
-    public float cellHeight = 200;
 
     /// <summary>
-    /// Lays the active children out in a row or column, one cell apart.
+    /// Lays the active children out in a row, one cell apart.
     /// </summary>
     public void Reposition()
     {
         int i = 0;
         foreach (Transform child in transform)
             if (child.gameObject.activeSelf)
-            {
-                child.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(i * cellWidth, 0, 0) : new Vector3(0, -i * cellHeight, 0);
-                i++;
-            }
+                child.localPosition = new Vector3(cellWidth * i++, 0, 0);
     }
 }
 

@@ -10,7 +10,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { ARGB32, RGBA32, RGB24 }
+    public enum TextureFormat { ARGB32 }
 
     public class Texture : Object
     {
@@ -40,11 +40,9 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length;
-
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, length = (float)lengthSamples / frequency };
+            return new AudioClip { name = name };
         }
     }
 

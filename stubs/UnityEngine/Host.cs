@@ -21,7 +21,7 @@ namespace UnityEngine
         static readonly List<Timer> timers = new List<Timer>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Object> doomed = new List<Object>();
-        internal static double now;
+        static double now;
         static double fixedClock;
         static int frameCount;
 

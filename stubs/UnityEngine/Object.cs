@@ -59,8 +59,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -203,7 +201,6 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

@@ -25,7 +25,6 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
-        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
     public struct Color
@@ -49,8 +48,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        static readonly System.Random random = new System.Random();
         /// <summary>The maximum is excluded.</summary>
         public static int Range(int min, int max) { return random.Next(min, max); }
         /// <summary>The maximum is included.</summary>
@@ -61,9 +59,8 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
+        /// <summary>The scaled length of the frame: 0 while timeScale is 0.</summary>
         public static float deltaTime { get; internal set; }
-        /// <summary>Scaled seconds since the start: it stands still while timeScale is 0.</summary>
-        public static float time { get { return (float)Host.now; } }
     }
 
     public static class Debug
