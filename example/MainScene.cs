@@ -409,23 +409,13 @@ public static class MainScene
     }
 
     /// <summary>
-    /// The objects under root, depth first; only the active ones if asked.
-    /// </summary>
-    public static IEnumerable<GameObject> Tree(GameObject root, bool activeOnly = false)
-    {
-        if (activeOnly && !root.activeSelf)
-            return Enumerable.Empty<GameObject>();
-        return new[] { root }.Concat(root.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject, activeOnly)));
-    }
-
-    /// <summary>
     /// The object under root named by a path's last name, whose ancestors hold its other names in
     /// order, e.g. "CapsGrid/4".
     /// </summary>
     public static GameObject Find(GameObject root, string path)
     {
         string[] names = path.Split('/');
-        return Tree(root).FirstOrDefault(go => go.name == names.Last() && Under(go.transform.parent, names, names.Length - 2));
+        return Host.Tree(root, false).FirstOrDefault(go => go.name == names.Last() && Under(go.transform.parent, names, names.Length - 2));
     }
 
     static bool Under(Transform t, string[] names, int i)
@@ -473,7 +463,7 @@ public static class MainScene
     /// </summary>
     public static void Show()
     {
-        foreach (GameObject go in Tree(Top, true))
+        foreach (GameObject go in Host.Tree(Top, true))
         {
             UITexture texture = go.GetComponent<UITexture>();
             UILabel label = go.GetComponent<UILabel>();

@@ -114,7 +114,10 @@ namespace UnityEngine
             return roots.ToList().SelectMany(r => Tree(r, activeOnly)).ToList();
         }
 
-        internal static IEnumerable<GameObject> Tree(GameObject go, bool activeOnly)
+        /// <summary>
+        /// The object and those under it, depth first; only the active ones if asked.
+        /// </summary>
+        public static IEnumerable<GameObject> Tree(GameObject go, bool activeOnly)
         {
             if (activeOnly && !go.activeSelf)
                 return Enumerable.Empty<GameObject>();
