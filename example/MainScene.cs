@@ -429,10 +429,16 @@ public static class MainScene
     /// <summary>
     /// A tap on a button: its handler is sent to the panel on top and its children. The argument
     /// names an object under the panel where the handler takes an object or one of its components,
-    /// and is passed as written otherwise.
+    /// and is passed as written otherwise. PauseGame and UnPauseGame go to the GameManager.
     /// </summary>
     public static void Tap(string handler, string arg = null)
     {
+        if (handler == "PauseGame" || handler == "UnPauseGame")
+        {
+            // The setting buttons send these to the scene's GameManager.
+            Singleton<GameManager>.Instance.gameObject.SendMessage(handler);
+            return;
+        }
         GameObject panel = Top;
         MethodInfo method = panel.GetComponent<BasePanel>().GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         Type type = method == null ? null : method.GetParameters().Select(p => p.ParameterType).FirstOrDefault();

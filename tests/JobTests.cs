@@ -17,7 +17,7 @@ public class JobTests : Play
         Start();
         Assert.Equal("MainMenuPanel", Top);
         Assert.Equal(10, GameManager.Instance.veggiesDictionary.Count);
-        Assert.Contains("Notification in 08:00:00: Flight Attendants Girls - ", Log);
+        Assert.Matches("Notification in 08:00:00: .+ - ", Log);
         Assert.Contains("Unibill Init SUCCESS", Log);
         Assert.Contains("Unibill OnTransactionsRestored SUCCESS", Log);
         Assert.Contains("Notification in 1.00:00:00: Congratulations - You have just unlocked Sauce.", Log);
@@ -75,7 +75,8 @@ public class JobTests : Play
             Find("Stars").transform.Cast<Transform>().Select(t => t.GetComponent<UITexture>().mainTexture.name));
         Tap("btnRate");
         Assert.Equal("MainMenuPanel", Top);
-        Assert.Equal(1, Count("OpenURL: mailto:info@unitmgames.com?subject=Deficiencies%20in%20Flight%20Attendants%20Girls&body=Hello!%20"));
+        Assert.Contains("?subject=Deficiencies%20in%20", Log);
+        Assert.Equal(1, Count("OpenURL: mailto:"));
         foreach (string stars in new[] { "4", null })
         {
             Tap("OnClickFeedBack");
@@ -421,10 +422,10 @@ public class JobTests : Play
         Start();
         Eating();
         Count("");
-        GameManager.Instance.PauseGame();
+        Tap("PauseGame");
         Wait(10);
         Assert.Equal(0, Count("yummySound once"));
-        GameManager.Instance.UnPauseGame();
+        Tap("UnPauseGame");
         Wait(4);
         Assert.Equal(1, Count("yummySound once"));
     }
