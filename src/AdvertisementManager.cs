@@ -13,10 +13,8 @@ public enum eAdsLoop
 /// Banner, interstitial and rewarded-video ads. A watched video broadcasts RewardUser; each ad shown
 /// is followed by loading the next.
 /// </summary>
-public class AdvertisementManager : MonoBehaviour
+public class AdvertisementManager : Singleton<AdvertisementManager>
 {
-    private static AdvertisementManager instance;
-
     public string bannerAdUnitId;
     public string interstitialAdUnitId;
     public string rewardedVideoAdUnitId;
@@ -24,14 +22,6 @@ public class AdvertisementManager : MonoBehaviour
     private BannerView bannerView;
     private InterstitialAd interstitial;
     private RewardBasedVideoAd rewardBasedVideo;
-
-    public static AdvertisementManager Instance {
-        get {
-            if (instance == null)
-                instance = FindObjectOfType<AdvertisementManager>();
-            return instance;
-        }
-    }
 
     public bool firstSessionPlayed
     {

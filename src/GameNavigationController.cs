@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Stack of panels. A panel opens as a new copy of its prefab, under this object.
 /// </summary>
-public class GameNavigationController : MonoBehaviour
+public class GameNavigationController : Singleton<GameNavigationController>
 {
     public enum GameState
     {
@@ -26,8 +26,6 @@ public class GameNavigationController : MonoBehaviour
         StoreCongratsPopup
     }
 
-    private static GameNavigationController instance;
-
     /// <summary>
     /// One prefab per state, handed in by the scene.
     /// </summary>
@@ -38,14 +36,6 @@ public class GameNavigationController : MonoBehaviour
     /// The open copy of each state on the stack; null while it is hidden.
     /// </summary>
     private List<BasePanel> shown = new List<BasePanel>();
-
-    public static GameNavigationController Instance {
-        get {
-            if (instance == null)
-                instance = FindObjectOfType<GameNavigationController>();
-            return instance;
-        }
-    }
 
     public BasePanel topPanel
     {
