@@ -110,10 +110,11 @@ public class AddOnPanel : BasePanel {
 		if (Singleton<GameManager>.Instance.burgurImage != null)
 		{
 			// Destroys the previous snapshot so repeated plays don't accumulate textures. The
-			// stored image is a separate copy of tex.
+			// stored image is a separate copy of tex, so tex itself is destroyed once copied.
 			Destroy (Singleton<GameManager>.Instance.burgurImage);
 		}
 		Singleton<GameManager>.Instance.burgurImage = Object.Instantiate (tex) as Texture2D;
+		Destroy (tex);
 		
 		Singleton<SoundManager>.Instance.PlayButtonSound ();
 		GameNavigationController.Instance.PushPanel(GameNavigationController.GameState.BurgurEatingPanel);

@@ -451,6 +451,10 @@ public class BurgurMakingPanel : BasePanel
         {
             pattyGridItems[i].GetComponent<BoxCollider>().enabled = false;
         }
+        for (int i = 0; i < sauceGridItems.Length; i++)
+        {
+            sauceGridItems[i].GetComponent<BoxCollider>().enabled = false;
+        }
         for (int i = 0; i < letuceGridItems.Length; i++)
         {
             letuceGridItems[i].GetComponent<BoxCollider>().enabled = false;
@@ -503,6 +507,10 @@ public class BurgurMakingPanel : BasePanel
         for (int i = 0; i < pattyGridItems.Length; i++)
         {
             pattyGridItems[i].GetComponent<BoxCollider>().enabled = true;
+        }
+        for (int i = 0; i < sauceGridItems.Length; i++)
+        {
+            sauceGridItems[i].GetComponent<BoxCollider>().enabled = true;
         }
         for (int i = 0; i < letuceGridItems.Length; i++)
         {

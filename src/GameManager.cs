@@ -61,11 +61,12 @@ public class GameManager : Singleton<GameManager>
     void Awake()
     {
  
-        // When more than one object tagged GameManager exists, this one is destroyed. Destroy
-        // takes effect after the current frame, so the rest of Awake still runs on it.
+        // When more than one object tagged GameManager exists, this one is destroyed, and the
+        // rest of Awake is left to the one that stays.
         if (GameObject.FindGameObjectsWithTag("GameManager").Length > 1)
         {
             Destroy(this.gameObject);
+            return;
         }
         else
         {

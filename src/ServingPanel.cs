@@ -151,7 +151,7 @@ public class ServingPanel : BasePanel
 		_timer -= Time.fixedDeltaTime;
 		// Counts whole seconds on fixed steps; each second adds 0.0112 to the blue circle, so it
 		// is full after about 89 seconds.
-		if (_timer <= 0  ) {
+		if (_timer <= 0 && isgameStarted) {
 			timeAllowed--;
 			timeText.text = timeAllowed + "";
 			blueCircle.fillAmount += 0.0112f;
@@ -162,9 +162,10 @@ public class ServingPanel : BasePanel
 			}
 		}
 		
-		// isProgressing makes the full-bar game over fire once only.
-		if ( isProgressing && progressBar.fillAmount >= 1.0f ) {
+		// isProgressing makes the full-bar game over fire once only, and none after the clock's.
+		if ( isProgressing && isgameStarted && progressBar.fillAmount >= 1.0f ) {
 			OnGameOver ();
+			CheckWinCondition (true);
 			isProgressing = false;
 		}
 		
@@ -177,8 +178,9 @@ public class ServingPanel : BasePanel
 			pessangers [rndPessangers1].GetComponent<BoxCollider> ().enabled = false;
 			pessangers [rndPessangers1].tag = "OrderDone";
 			isRedOn = false;
-			// An expired order is cleared and replaced with a new one at once.
-			OnPessangersOrder ();
+			// An expired order is cleared and, while the round is on, replaced with a new one at once.
+			if (isgameStarted)
+				OnPessangersOrder ();
 		}
 		if (isRedOn2) {
 			redCircle [rndPessangers2].fillAmount -= finalTime2;
@@ -197,6 +199,9 @@ public class ServingPanel : BasePanel
 	
 	public void OnGameOver ()
 	{
+		// The round is over: the clock stops and no more orders come.
+		isgameStarted = false;
+		CancelInvoke ("RandomOrder");
 		settingPanel.SetActive (false);
 		airHostess.SetActive (true);
 		// The animation on the hostess is turned off after animationDuration.

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -298,6 +299,7 @@ public class JobTests : Play
         Tap("OnNextButtonClicked");
         Tap("callEating");
         Assert.Equal("AddOnPanel", Top);
+        AddOnPanel toppings = Panel<AddOnPanel>();
         Assert.Equal(2, Find("BurgerHolder/Burger").transform.childCount);
         foreach (string topping in new[] { "Coke", "Coke", "Coke", "Coke", "Coke", "Fries", "Table", "BG", "BG" })
             Tap("On" + topping + "ButtonClicked");
@@ -308,6 +310,10 @@ public class JobTests : Play
         Assert.Equal("BurgurEatingPanel", Top);
         Assert.Equal(new[] { "1", "2", "2", "3" }, new[] { "Drink", "Fries", "Table", "Background" }.Select(Art));
         Assert.NotNull(GameManager.Instance.burgurImage);
+        // The screenshot is kept as a copy, and the screen-sized original is freed.
+        Texture2D shot = (Texture2D)typeof(AddOnPanel).GetField("tex", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(toppings);
+        Assert.NotNull(shot);
+        Assert.False(shot);
     }
 
     [Fact]
@@ -401,10 +407,18 @@ public class JobTests : Play
             Assert.Equal(0.067f * meals, round.progressBar.fillAmount, 3);
             Host.Frame();
             seat = Array.FindIndex(round.pessangers, p => p.GetComponent<Collider>().enabled);
-            right = round.pessangers[seat].tag == "Burger" ? "1" : "2";
+            right = seat < 0 ? null : round.pessangers[seat].tag == "Burger" ? "1" : "2";
         }
         Assert.True(round.youWin.activeSelf);
         Assert.True(round.frame.activeSelf);
+        // The round is over: no new order, and the clock no longer runs out to a loss.
+        Assert.Equal(-1, seat);
+        string time = round.timeText.text;
+        Assert.Equal(1, Count("interstitial game-over-interstitial shown"));
+        Wait(62);
+        Assert.Equal(time, round.timeText.text);
+        Assert.False(round.youLose.activeSelf);
+        Assert.Equal(0, Count("ringSound"));
 
         Tap("OnClickReplay");
         round = Panel<ServingPanel>();
@@ -414,6 +428,12 @@ public class JobTests : Play
         Wait(4);
         Assert.True(round.youLose.activeSelf);
         Assert.True(round.frame.activeSelf);
+        Assert.Equal("0", round.timeText.text);
+        Count("");
+        Wait(5);
+        Assert.Equal("0", round.timeText.text);
+        Assert.Equal(0, Count("interstitial"));
+        Assert.Equal(0, Count("ringSound"));
     }
 
     [Fact]

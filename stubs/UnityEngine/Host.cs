@@ -181,6 +181,11 @@ namespace UnityEngine
             timers.Add(new Timer { owner = owner, method = method, due = now + time, rate = rate });
         }
 
+        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        {
+            timers.RemoveAll(t => t.owner == owner && t.method == method);
+        }
+
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
             Routine r = new Routine { owner = owner, body = body };

@@ -215,6 +215,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time, 0); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.Invoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
         public static void print(object message) { Debug.Log(message); }
     }
