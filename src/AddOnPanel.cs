@@ -55,24 +55,22 @@ public class AddOnPanel : BasePanel {
 	public void OnTableButtonClicked()
 	{
 		Singleton<SoundManager>.Instance.PlayTapButtonSound ();
-		// bgCounter picks the table texture and tableCounter the backdrop. BurgurEatingPanel reads
-		// them the same way, so both must stay paired.
-		if(bgCounter > 3)
-		{
-			bgCounter = 0;
-		}
-		bgCounter+=1;
-		tableTex.mainTexture=Resources.Load<Texture>("Table/"+bgCounter);
-	}
-	public void OnBGButtonClicked()
-	{
-		Singleton<SoundManager>.Instance.PlayTapButtonSound ();
-		if(tableCounter > 4)
+		if(tableCounter > 3)
 		{
 			tableCounter = 0;
 		}
 		tableCounter+=1;
-		backGroundTex.mainTexture=Resources.Load<Texture>("BG/"+tableCounter);
+		tableTex.mainTexture=Resources.Load<Texture>("Table/"+tableCounter);
+	}
+	public void OnBGButtonClicked()
+	{
+		Singleton<SoundManager>.Instance.PlayTapButtonSound ();
+		if(bgCounter > 4)
+		{
+			bgCounter = 0;
+		}
+		bgCounter+=1;
+		backGroundTex.mainTexture=Resources.Load<Texture>("BG/"+bgCounter);
 	}
 
 	IEnumerator captureScreen()

@@ -13,10 +13,8 @@ public class BurgurEatingPanel : BasePanel {
 		drink.MakePixelPerfect ();
 		fries.mainTexture=Resources.Load<Texture>("Fries/"+Singleton<GameManager>.Instance.friesCounter);
 		fries.MakePixelPerfect ();
-		tableTex.mainTexture=Resources.Load<Texture>("Table/"+Singleton<GameManager>.Instance.bgCounter);
-		// Table uses bgCounter and backdrop uses tableCounter, matching how AddOnPanel assigned
-		// them.
-		backGroundTex.mainTexture=Resources.Load<Texture>("BG/"+Singleton<GameManager>.Instance.tableCounter);	
+		tableTex.mainTexture=Resources.Load<Texture>("Table/"+Singleton<GameManager>.Instance.tableCounter);
+		backGroundTex.mainTexture=Resources.Load<Texture>("BG/"+Singleton<GameManager>.Instance.bgCounter);	
 		// sound
 		Singleton<SoundManager>.Instance.PlayFinalSound() ;
 		// First yummy sound after 4 s. OnYummySoundPlay then re-invokes itself every 7 s until
