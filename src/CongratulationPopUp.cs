@@ -27,10 +27,10 @@ public class CongratulationPopUp : BasePanel
     {
         transform.GetComponent<TweenPosition>().PlayReverse();
         // Waits 1 second for the slide-out tween before popping the menu.
-        Invoke("CongratulationsPopup", 1);
+        Invoke("PopPanel", 1);
     }
 
-    private void CongratulationsPopup()
+    private void PopPanel()
     {
         GameNavigationController.Instance.PopMenu();
     }

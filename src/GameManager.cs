@@ -161,12 +161,12 @@ public class GameManager : Singleton<GameManager>
     /// </summary>
     void ScheduleLocalNotification()
     {
-        string[] GameName = new string[] { "Play Flight Attendants Girls to show your creativity", "New categories waiting just for you, play Flight Attendants Girls now!", "Select from range of colors. Play Flight Attendants Girls now!"   };
+        string[] messages = new string[] { "Play Flight Attendants Girls to show your creativity", "New categories waiting just for you, play Flight Attendants Girls now!", "Select from range of colors. Play Flight Attendants Girls now!"   };
         // The TimeSpan is a duration of 8 hours, not a time of day.
         TimeSpan time = new TimeSpan(8, 0, 0);
 
         // The int overload of Random.Range excludes its maximum, so the index is 0 to 2. Color(1,
         // 0, 0) is red.
-        NotificationManager.SendWithAppIcon(time, "Flight Attendants Girls", GameName[UnityEngine.Random.Range(0, GameName.Length)], new Color(1, 0, 0), NotificationIcon.Bell);
+        NotificationManager.SendWithAppIcon(time, "Flight Attendants Girls", messages[UnityEngine.Random.Range(0, messages.Length)], new Color(1, 0, 0), NotificationIcon.Bell);
     }
 }

@@ -33,7 +33,7 @@ public class ServingPanel : BasePanel
 	int rndDish;
 	int rndPessangers2;
 	int rndDish2;
-	int temp;
+	int tutorialIndex;
 	public bool isRedOn = false;
 	bool isRedOn2 = false;
 	bool isProgressing = false;
@@ -100,7 +100,7 @@ public class ServingPanel : BasePanel
 				tuts[rndPessangers1].SetActive (true);
 				isFirstTime = false;
 				// Remembers which passenger showed the tutorial hint so the first tap can hide it.
-				temp=rndPessangers1;
+				tutorialIndex=rndPessangers1;
 			}
 			redCircle [rndPessangers1].gameObject.SetActive (true);
 			pessangers [rndPessangers1].transform.GetChild (rndDish).gameObject.SetActive (true);
@@ -276,7 +276,7 @@ public class ServingPanel : BasePanel
 	{
 		if (isFirstTime2) {
 			handNavigation.SetActive (true);
-			tuts [temp].SetActive (false);
+			tuts [tutorialIndex].SetActive (false);
 			isFirstTime2 = false;
 		}
 		int index = int.Parse (Item.name);

@@ -134,11 +134,11 @@ public class SoundManager : Singleton<SoundManager>
 		}
 	}
 		
-	public void  PlayMenuBackgroundSound(AudioClip tempClip)
+	public void  PlayMenuBackgroundSound(AudioClip clip)
 	{
-		if(tempClip !=null)
+		if(clip !=null)
 		{
-			GetComponent<AudioSource>().clip = tempClip ;
+			GetComponent<AudioSource>().clip = clip ;
 			GetComponent<AudioSource>().Play();
 		}
 	}
