@@ -21,7 +21,7 @@ public class AddOnPanel : BasePanel {
 	void Start () 
 	{
 		GoogleAnalytics.LogScreenView ("Toppings Screen");
-		GameObject burgur = NGUITools.AddChild (burgurPanel, Singleton<GameManager>.Instance.burgurObject);
+		NGUITools.AddChild (burgurPanel, Singleton<GameManager>.Instance.burgurObject);
 	}
 	
 	void Update ()
@@ -80,8 +80,8 @@ public class AddOnPanel : BasePanel {
 		yield return new WaitForEndOfFrame ();
 		float width = GetComponent<UIPanel>().width;
 		float height = GetComponent<UIPanel>().height;
-		tex = new Texture2D ((int)Mathf.CeilToInt(width),(int)Mathf.CeilToInt(height),TextureFormat.ARGB32, false);
-		tex.ReadPixels(new Rect(0,0,(int)Mathf.CeilToInt(width),(int)Mathf.CeilToInt(height)),0,0);
+		tex = new Texture2D (Mathf.CeilToInt(width),Mathf.CeilToInt(height),TextureFormat.ARGB32, false);
+		tex.ReadPixels(new Rect(0,0,Mathf.CeilToInt(width),Mathf.CeilToInt(height)),0,0);
 		tex.Apply();
 	} 
 
@@ -111,7 +111,7 @@ public class AddOnPanel : BasePanel {
 			// stored image is a separate copy of tex, so tex itself is destroyed once copied.
 			Destroy (Singleton<GameManager>.Instance.burgurImage);
 		}
-		Singleton<GameManager>.Instance.burgurImage = Object.Instantiate (tex) as Texture2D;
+		Singleton<GameManager>.Instance.burgurImage = Object.Instantiate (tex);
 		Destroy (tex);
 		
 		Singleton<SoundManager>.Instance.PlayButtonSound ();
