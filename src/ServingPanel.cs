@@ -162,7 +162,7 @@ public class ServingPanel : BasePanel
 			}
 		}
 		
-		// isProgressing makes the full-bar game over fire once only, and none after the clock's.
+		// The full-bar game over fires once only, and only while the round is on.
 		if ( isProgressing && isgameStarted && progressBar.fillAmount >= 1.0f ) {
 			OnGameOver ();
 			CheckWinCondition (true);
